@@ -87,9 +87,8 @@ public class ButtonTimedDoor1 : MonoBehaviour
 			}
 			if(doorUp)
 			{
-				// doorFall plays once per opening, when Door1 gets back to 6.5; this literal
-				// doesn't follow NormalHeight.
-				if(D1.transform.position.y <= 6.5)
+				// doorFall plays once per opening, when Door1 gets back to NormalHeight.
+				if(D1.transform.position.y <= NormalHeight)
 				{
 					audio.PlayOneShot(doorFall);
 					doorUp = false;

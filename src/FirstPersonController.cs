@@ -80,8 +80,7 @@ public class FirstPersonController : MonoBehaviour {
 				sideSpeed = sideSpeed/1.3f;
 				}
 
-				// Only positive input counts, so walking backward or left leaves footsteps silent.
-				if(forwardSpeed > 0.2 || sideSpeed > 0.2)
+				if(Mathf.Abs(forwardSpeed) > 0.2 || Mathf.Abs(sideSpeed) > 0.2)
 				{
 					if(!walking)
 					{
