@@ -38,9 +38,9 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public float drag;
-		public float mass = 1;
 
-		public void AddForce(Vector3 force, ForceMode mode) { velocity = velocity + force / mass; }
+		/// <summary>An impulse on a mass of 1: the force is added to the velocity.</summary>
+		public void AddForce(Vector3 force, ForceMode mode) { velocity = velocity + force; }
 	}
 
 	public enum ForceMode { Impulse }
