@@ -30,11 +30,10 @@ public class ButtonGlassCase : MonoBehaviour
 		{
 			GameObject glassCase = GameObject.Find("GlassCase");
 			Vector3 posCase = glassCase.transform.position;
-			// Rises 0.05 per frame until y reaches 12; the step isn't scaled by deltaTime, so the
-			// speed follows the frame rate.
+			// Rises 2.5 a second (0.05 a frame at 50 frames a second) until y reaches 12; it stands still while paused.
 			if(posCase.y<12)
 			{
-				glassCase.transform.position = new Vector3(glassCase.transform.position.x,glassCase.transform.position.y+.05f,glassCase.transform.position.z);
+				glassCase.transform.position = new Vector3(glassCase.transform.position.x,glassCase.transform.position.y+2.5f*Time.deltaTime,glassCase.transform.position.z);
 			}
 		}
 	}

@@ -19,6 +19,7 @@ public class ButtonTimedDoor1 : MonoBehaviour
 	public bool hasSecondBtn;
 	public string SecondBtnName;
 	bool doorUp;
+	bool ePressed;
 	
 	// Use this for initialization
 	void Start () 
@@ -26,14 +27,23 @@ public class ButtonTimedDoor1 : MonoBehaviour
 		renderer.material = UnpressedMat;
 	}
 	
-	// Update is called once per frame
+	// Update is called once per frame; E is read here, as a key-down lasts one frame, and used in the next physics step
+	void Update () 
+	{
+		if(PlayerInRange == true && Input.GetKeyDown(KeyCode.E))
+		{
+			ePressed = true;
+		}
+	}
+	
 	void FixedUpdate () 
 	{
 		// Door names come from the inspector; both objects must exist or the moves below throw.
 		GameObject D1 = GameObject.Find(DoorName1);
 		GameObject D2 = GameObject.Find(DoorName2);
-		if(PlayerInRange == true && Input.GetKeyDown(KeyCode.E))
+		if(ePressed)
 		{
+			ePressed = false;
 			pressed = true;
 			renderer.material = PressedMat;
 			audio.PlayOneShot(PressSound);

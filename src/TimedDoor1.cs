@@ -7,7 +7,7 @@ public class TimedDoor1 : MonoBehaviour
 	public float MaxHeight;
 	public float NormalHight;
 	public float Duration = 10;
-	public float UpSpeed = .05f;
+	public float UpSpeed = 2.5f;
 	
 	// Use this for initialization
 	void Start () 
@@ -20,13 +20,12 @@ public class TimedDoor1 : MonoBehaviour
 	{
 		if(Activated)
 		{
-			// The timer is in seconds, but the movement below is a fixed step per frame, so the
-			// rise speed depends on frame rate.
+			// The timer counts seconds and UpSpeed is units a second, so the door keeps its speed at any frame rate and stands still while paused.
 			timer += 1*Time.deltaTime;
 			Vector3 objPos = transform.position;
 			if(objPos.y < MaxHeight)
 			{
-				transform.position = new Vector3(transform.position.x,transform.position.y+UpSpeed,transform.position.z);
+				transform.position = new Vector3(transform.position.x,transform.position.y+UpSpeed*Time.deltaTime,transform.position.z);
 			}
 			
 		}
@@ -35,7 +34,7 @@ public class TimedDoor1 : MonoBehaviour
 			Vector3 objPos2 = transform.position;
 			if(objPos2.y > NormalHight)
 			{
-				transform.position = new Vector3(transform.position.x,transform.position.y -UpSpeed,transform.position.z);
+				transform.position = new Vector3(transform.position.x,transform.position.y -UpSpeed*Time.deltaTime,transform.position.z);
 			}
 			
 		}

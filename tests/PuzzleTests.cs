@@ -112,6 +112,10 @@ public class PuzzleTests : Level
 		Press(KeyCode.E);
 		Near(11.05f, glass.transform.position.y);
 		Assert.Same(script.PressedMat, button.renderer.material);
+		Time.timeScale = 0;
+		Host.Frames(5);
+		Near(11.05f, glass.transform.position.y);
+		Time.timeScale = 1;
 		Host.Frames(40);
 		Assert.InRange(glass.transform.position.y, 12f, 12.05f);
 		Press(KeyCode.E);
@@ -146,6 +150,7 @@ public class PuzzleTests : Level
 		Host.Frames(1);
 		Enter(first.gameObject, player);
 		Press(KeyCode.E);
+		Host.Frames(1);
 		Assert.Equal(8.5f, door1.transform.position.y);
 		Assert.Equal(9.5f, door2.transform.position.y);
 		Assert.True(first.TicToc.isPlaying);
@@ -170,6 +175,27 @@ public class PuzzleTests : Level
 	}
 
 	[Fact]
+	public void TimedDoorsButtonTakesEachPressOnceWhateverThePhysicsSteps()
+	{
+		var button = TimedButton("TimedButton", "Twin");
+		button.PressSound = Clip("Press");
+		button.hasSecondBtn = false;
+		var door1 = Make("Door1");
+		Make("Door2");
+		door1.transform.position = new Vector3(0, 8, 0);
+		Host.Frames(1);
+		Enter(button.gameObject, player);
+		Time.timeScale = 0.5f;
+		Press(KeyCode.E);
+		Host.Frames(1);
+		Assert.Equal(8.5f, door1.transform.position.y);
+		Time.timeScale = 2;
+		Press(KeyCode.E);
+		Host.Frames(1);
+		Assert.Equal(new[] { button.PressSound, button.PressSound }, button.audio.played);
+	}
+
+	[Fact]
 	public void TimedDoorRisesWhileActivatedAndSinksBack()
 	{
 		var door = (TimedDoor1)Make("TimedDoor").AddComponent(typeof(TimedDoor1));
@@ -178,6 +204,10 @@ public class PuzzleTests : Level
 		door.Activated = true;
 		Host.Frames(10);
 		Near(0.5f, door.transform.position.y);
+		Time.timeScale = 0;
+		Host.Frames(5);
+		Near(0.5f, door.transform.position.y);
+		Time.timeScale = 1;
 		Host.Frames(30);
 		Assert.True(door.transform.position.y >= 1);
 		Host.Frames(20);
