@@ -138,8 +138,8 @@ public class FP_Shooting : MonoBehaviour {
 		// FadeToBlack blends only one frame's step before the next level loads.
 		if(other.gameObject.tag == "Exit")
 		{
-			GameObject kissFader = GameObject.Find("SceneFader");
-			kissFader.GetComponent<SceneFadeInOut>().FadeToBlack();
+			GameObject sceneFader = GameObject.Find("SceneFader");
+			sceneFader.GetComponent<SceneFadeInOut>().FadeToBlack();
 			NextLevelLoad();
 		}
 		
