@@ -38,10 +38,9 @@ public class BulletColor : MonoBehaviour
 		{
 			renderer.material = greenMat;
 		}
-		Vector3 rbVelocity = rigidbody.velocity;
 		// Turns green only when nearly still on the ground, and plays the sound only on that
 		// change.
-		if(rbVelocity.magnitude < velThreshold && groundCol == true && isActive == false)
+		if(rigidbody.velocity.magnitude < velThreshold && groundCol == true && isActive == false)
 		{
 			isActive = true;
 			audio.PlayOneShot(turnGreen);
@@ -83,9 +82,7 @@ public class BulletColor : MonoBehaviour
 		if(col.gameObject.tag == "Red")
 		{
 			isActive = false;
-			Vector3 particleMomentPos = transform.position;
-			Quaternion particleMomentRot = transform.rotation;
-			Instantiate(particlePrefab, particleMomentPos, particleMomentRot);
+			Instantiate(particlePrefab, transform.position, transform.rotation);
 			transform.position = limbo;
 			audio.PlayOneShot(dissipate);
 		}

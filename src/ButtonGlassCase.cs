@@ -29,9 +29,8 @@ public class ButtonGlassCase : MonoBehaviour
 		if(pressed == true)
 		{
 			GameObject glassCase = GameObject.Find("GlassCase");
-			Vector3 posCase = glassCase.transform.position;
 			// Rises 2.5 a second (0.05 a frame at 50 frames a second) until y reaches 12; it stands still while paused.
-			if(posCase.y<12)
+			if(glassCase.transform.position.y<12)
 			{
 				glassCase.transform.position = new Vector3(glassCase.transform.position.x,glassCase.transform.position.y+2.5f*Time.deltaTime,glassCase.transform.position.z);
 			}

@@ -62,12 +62,11 @@ public class ButtonTimedDoor1 : MonoBehaviour
 		{
 			// Counts physics steps in halves. With a duration of 10, the door stays up for 21
 			// steps, because 10.5 is the first value above 10.
-			timer += (.5f);
+			timer += .5f;
 			
-			Vector3 Door1Pos = D1.transform.position;
 			// Only Door1's height is checked; Door2 moves by the same step, so the two keep their
 			// starting offset.
-			if(Door1Pos.y < MaxHeight)
+			if(D1.transform.position.y < MaxHeight)
 			{
 				D1.transform.position = new Vector3(D1.transform.position.x,D1.transform.position.y+UpSpeed,D1.transform.position.z);
 				D2.transform.position = new Vector3(D2.transform.position.x,D2.transform.position.y+UpSpeed,D2.transform.position.z);
@@ -89,8 +88,7 @@ public class ButtonTimedDoor1 : MonoBehaviour
 		}
 		else
 		{
-			Vector3 Door1Pos = D1.transform.position;
-			if(Door1Pos.y > NormalHeight)
+			if(D1.transform.position.y > NormalHeight)
 			{
 				D1.transform.position = new Vector3(D1.transform.position.x,D1.transform.position.y-UpSpeed,D1.transform.position.z);
 				D2.transform.position = new Vector3(D2.transform.position.x,D2.transform.position.y-UpSpeed,D2.transform.position.z);

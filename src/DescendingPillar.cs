@@ -15,9 +15,8 @@ public class DescendingPillar : MonoBehaviour
 		GameObject player = GameObject.Find("Player");
 		if(player.GetComponent<FP_Shooting>().isEnabled)
 		{
-			Vector3 posDPil = transform.position;
 			// Sinks 0.05 per physics step while shooting is enabled, then stops below y -100.
-			if(posDPil.y > -100)
+			if(transform.position.y > -100)
 			{
 				transform.position = new Vector3(transform.position.x,transform.position.y-.05f,transform.position.z);
 			}

@@ -112,8 +112,8 @@ public class FP_Shooting : MonoBehaviour {
 		// Snaps to 0 near the end since Lerp alone only approaches 0.
 		if(cam.GetComponent<VortexEffect>().angle <= 2)
 		{
-			{cam.GetComponent<VortexEffect>().angle = 0f;
-			vortex = 0;}
+			cam.GetComponent<VortexEffect>().angle = 0f;
+			vortex = 0;
 		}
 
 	}

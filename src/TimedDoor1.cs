@@ -21,9 +21,8 @@ public class TimedDoor1 : MonoBehaviour
 		if(Activated)
 		{
 			// The timer counts seconds and UpSpeed is units a second, so the door keeps its speed at any frame rate and stands still while paused.
-			timer += 1*Time.deltaTime;
-			Vector3 objPos = transform.position;
-			if(objPos.y < MaxHeight)
+			timer += Time.deltaTime;
+			if(transform.position.y < MaxHeight)
 			{
 				transform.position = new Vector3(transform.position.x,transform.position.y+UpSpeed*Time.deltaTime,transform.position.z);
 			}
@@ -31,8 +30,7 @@ public class TimedDoor1 : MonoBehaviour
 		}
 		else
 		{
-			Vector3 objPos2 = transform.position;
-			if(objPos2.y > NormalHight)
+			if(transform.position.y > NormalHight)
 			{
 				transform.position = new Vector3(transform.position.x,transform.position.y -UpSpeed*Time.deltaTime,transform.position.z);
 			}
